@@ -92,6 +92,7 @@ namespace VELRALIX.Tests
             {
                 process.Kill();
             }
+            File.Delete(process.StartInfo.FileName);
         }
 
         static string UniqueName()
