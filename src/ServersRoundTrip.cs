@@ -25,21 +25,23 @@ namespace VELRALIX
                     var idx = i;
                     tasks[i] = Task.Run(() =>
                     {
-                        Ping p = new Ping();
-                        const string data = "aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa";
-                        byte[] buffer = Encoding.ASCII.GetBytes(data);
-                        const int timeout = 10000;
-                        var options = new PingOptions(64, true);
-
-                        var reply = p.Send(server, timeout, buffer, options);
-
-                        if (reply.Status == IPStatus.Success)
+                        using (Ping p = new Ping())
                         {
+                            const string data = "aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa";
+                            byte[] buffer = Encoding.ASCII.GetBytes(data);
+                            const int timeout = 10000;
+                            var options = new PingOptions(64, true);
 
-                            // Raised on a pool thread in completion order, not list order. A
-                            // handler that touches controls must marshal to the UI thread. Failed
-                            // pings raise nothing.
-                            OnRoundTrip?.Invoke(null, idx, (int)reply.RoundtripTime);
+                            var reply = p.Send(server, timeout, buffer, options);
+
+                            if (reply.Status == IPStatus.Success)
+                            {
+
+                                // Raised on a pool thread in completion order, not list order. A
+                                // handler that touches controls must marshal to the UI thread. Failed
+                                // pings raise nothing.
+                                OnRoundTrip?.Invoke(null, idx, (int)reply.RoundtripTime);
+                            }
                         }
                     });
                 }
