@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace VELRALIX
 {
-    public delegate void RoundTripAvailableHandler(object senderw, int idx, int roundTrip);
+    public delegate void RoundTripAvailableHandler(object sender, int idx, int roundTrip);
     public static class ServersRoundTrip
     {
         
