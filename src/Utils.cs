@@ -20,11 +20,11 @@ namespace VELRALIX
             await Task.Factory.StartNew(() =>
             {
                // The name is the process name without the ".exe" extension.
-               var x = Process.GetProcessesByName(name);
+               var processes = Process.GetProcessesByName(name);
 
-                if (x != null)
+                if (processes != null)
                 {
-                    foreach (Process process in x)
+                    foreach (Process process in processes)
                     {
                         try
                         {
@@ -44,11 +44,11 @@ namespace VELRALIX
            // Blocks the caller until Kill has been sent to every matching process.
            Task.Factory.StartNew(() =>
             {
-                var x = Process.GetProcessesByName(name);
+                var processes = Process.GetProcessesByName(name);
 
-                if (x != null)
+                if (processes != null)
                 {
-                    foreach (Process process in x)
+                    foreach (Process process in processes)
                     {
                         try
                         {
@@ -71,7 +71,7 @@ namespace VELRALIX
 
             await Task.Factory.StartNew(() =>
             {
-                var shp = Process.GetProcesses()
+                var processes = Process.GetProcesses()
                 .Where(d =>
                 {
                     try
@@ -86,9 +86,9 @@ namespace VELRALIX
                     }
                 });
 
-                if(shp!=null)
+                if(processes!=null)
                 {
-                    foreach(Process process in shp)
+                    foreach(Process process in processes)
                     {
                         // A process that exits between listing and Kill throws here. Catching that
                         // lets the remaining processes still be ended.
